@@ -16,6 +16,7 @@ public class IAP : MonoBehaviour {
 	{
 		Debug.Log ("BUY : " + Index);
 		curIapIndex = Index;
+		AppStore.Purchase(Index);
 	}
 	
 	public void Success()

@@ -1,0 +1,68 @@
+using UnityEngine;
+
+/// <summary>The host's part for the tests: a fresh scene with a main camera, frames and taps.</summary>
+static class Host
+{
+	/// <summary>An empty scene with the main camera at z = -10, and the game's state as at a first start.</summary>
+	public static Camera Scene()
+	{
+		Engine.Reset();
+		GameData.LoadLevelData();
+		GameData.setGameLevel(1);
+		GameData.ResetCurLevelData();
+		GameData.setIsPause(false);
+		GameData.setIsShopOpen(false);
+		GameData.setIsProfileOpen(false);
+		GameData.setIsStaffOpen(false);
+		GameData.setIsHintOpen(false);
+		GameData.setIsNeedShowTouchToStart(true);
+		SoundManager.SOUND_ABLE = true;
+		SoundManager.CUR_LOOP_AUDIOCLIP = null;
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.transform.position = new Vector3(0, 0, -10);
+		return cam.AddComponent<Camera>();
+	}
+
+	/// <summary>Frames of 0.1 s for the given time.</summary>
+	public static void Run(float seconds)
+	{
+		for (int i = 0; i < Mathf.RoundToInt(seconds * 10); i++)
+		{
+			Engine.Step(0.1f);
+		}
+	}
+
+	/// <summary>A press and a release on the screen point over a world point, a frame each.</summary>
+	public static void Tap(Vector3 world)
+	{
+		Vector3 s = Camera.main.WorldToScreenPoint(world);
+		Engine.SetMouse(s.x, s.y, true);
+		Engine.Step(0.1f);
+		Engine.SetMouse(s.x, s.y, false);
+		Engine.Step(0.1f);
+	}
+
+	/// <summary>An object with a unit box collider and a renderer, on a layer, at a point.</summary>
+	public static GameObject Box(string name, string layer, Vector3 position, Transform parent = null)
+	{
+		GameObject g = new GameObject(name);
+		g.layer = LayerMask.NameToLayer(layer);
+		g.transform.position = position;
+		g.transform.parent = parent;
+		g.AddComponent<BoxCollider>();
+		g.AddComponent<MeshRenderer>();
+		return g;
+	}
+
+	/// <summary>A button of the given kind on the "Button" layer.</summary>
+	public static Button Button(Button.ButtonScript kind, Vector3 position, Transform parent = null, GameObject pressCreate = null)
+	{
+		Button b = Box(kind.ToString(), "Button", position, parent).AddComponent<Button>();
+		b.ButtonIs = kind;
+		b.PressCreate = pressCreate;
+		return b;
+	}
+
+	public static AudioClip Clip(float seconds) { return AudioClip.Create("clip", (int)(seconds * 1000), 1, 1000, false); }
+}
