@@ -3,10 +3,11 @@ using UnityEngine;
 /// <summary>The host's part for the tests: a fresh scene with a main camera, frames and taps.</summary>
 static class Host
 {
-	/// <summary>An empty scene with the main camera at z = -10, and the game's state as at a first start.</summary>
-	public static Camera Scene()
+	/// <summary>An empty scene of that name with the main camera at z = -10, and the game's state as at a first start.</summary>
+	public static Camera Scene(string level = "")
 	{
 		Engine.Reset();
+		Application.LoadLevel(level);
 		GameData.LoadLevelData();
 		GameData.setGameLevel(1);
 		GameData.ResetCurLevelData();
