@@ -343,7 +343,7 @@ public class BladeEffect : MonoBehaviour {
         Vector2 v2 = new Vector2(-1, -1);
         for (int i = 0; i < LinePointMax; i++)
         {
-            if (PointArray[cur_LineBladeIndex, i].x != -1 && PointArray[cur_LineBladeIndex, i].y != -1)
+            if (PointArray[cur_LineBladeIndex, i].x != -1 || PointArray[cur_LineBladeIndex, i].y != -1)
             {
                 v2 = PointArray[cur_LineBladeIndex, i];
             }
@@ -363,7 +363,7 @@ public class BladeEffect : MonoBehaviour {
         int cn = 0;
         for (int i = 0; i < LinePointMax; i++)
         {
-            if (PointArray[curIndex, i].x != -1 && PointArray[curIndex, i].y != -1 && PointLife[curIndex,i] != 0)
+            if ((PointArray[curIndex, i].x != -1 || PointArray[curIndex, i].y != -1) && PointLife[curIndex,i] != 0)
             {
                 cn++;
             }
@@ -378,7 +378,7 @@ public class BladeEffect : MonoBehaviour {
         int Mindex = -1;
         for (int i = 0; i < LinePointMax; i++)
         {
-            if (PointArray[cur_LineBladeIndex, i].x != -1 && PointArray[cur_LineBladeIndex, i].y != -1)
+            if (PointArray[cur_LineBladeIndex, i].x != -1 || PointArray[cur_LineBladeIndex, i].y != -1)
             {
                 Mindex = i;
             }
