@@ -67,15 +67,14 @@ public class ShowNum : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Children must be named Num0, Num1 and so on as made by reflashNum; any other child makes
-	/// Find return null.
+	/// Removes every child, digits already being destroyed this frame included.
 	/// </summary>
 	void clearAllNumChild(){
 		int count1=transform.GetChildCount();
 		Debug.Log("count1 = "+count1);
 		int i=0;
 		for(i=0;i<count1;i++){
-			Transform child=transform.Find("Num"+i);
+			Transform child=transform.GetChild(i);
 			Destroy(child.gameObject);
 		}
 	}

@@ -66,4 +66,23 @@ static class Host
 	}
 
 	public static AudioClip Clip(float seconds) { return AudioClip.Create("clip", (int)(seconds * 1000), 1, 1000, false); }
+
+	public static BladeEffect Blade()
+	{
+		BladeEffect blade = Scene().gameObject.AddComponent<BladeEffect>();
+		blade.LinePointDistance = 0.5f;
+		return blade;
+	}
+
+	/// <summary>A drag along y = 0 from x = from to x = to, a world unit a frame, then a release.</summary>
+	public static void Slice(float from, float to)
+	{
+		for (float x = from; x <= to; x += 1)
+		{
+			Engine.SetMouse(480 + x * 64, 320, true);
+			Engine.Step(0.1f);
+		}
+		Engine.SetMouse(480 + to * 64, 320, false);
+		Engine.Step(0.1f);
+	}
 }

@@ -71,25 +71,6 @@ public class LevelTests
 		Assert.Equal(item == 1, GameObject.Find("Button_Menu_Item") != null);
 	}
 
-	static BladeEffect Blade()
-	{
-		BladeEffect blade = Host.Scene().gameObject.AddComponent<BladeEffect>();
-		blade.LinePointDistance = 0.5f;
-		return blade;
-	}
-
-	/// <summary>A drag along y = 0 from x = from to x = to, a world unit a frame, then a release.</summary>
-	static void Slice(float from, float to)
-	{
-		for (float x = from; x <= to; x += 1)
-		{
-			Engine.SetMouse(480 + x * 64, 320, true);
-			Engine.Step(0.1f);
-		}
-		Engine.SetMouse(480 + to * 64, 320, false);
-		Engine.Step(0.1f);
-	}
-
 	static Item Piece(string name, string layer, float x, string tag = "Untagged")
 	{
 		GameObject g = Host.Box(name, layer, new Vector3(x, 0, 0));
@@ -102,7 +83,7 @@ public class LevelTests
 	[Fact]
 	public void BladeDrawsAFadingTrailAndBreaksWhatItsPowerAllows()
 	{
-		BladeEffect blade = Blade();
+		BladeEffect blade = Host.Blade();
 		Piece("wood", "CanBreakItem", -3);
 		Piece("stone", "CanLightBreakItem", 0);
 		Piece("light", "CanBreakItem", 3, "Light");
@@ -113,7 +94,7 @@ public class LevelTests
 		LineRenderer line = GameObject.Find("LineRander_0").GetComponent<LineRenderer>();
 		Assert.Equal(5, line.positionCount);
 		Assert.Equal(new Vector3(-3, 0, -5), line.GetPosition(4));
-		Slice(-2, 5);
+		Host.Slice(-2, 5);
 		Assert.Null(GameObject.Find("wood"));
 		Assert.NotNull(GameObject.Find("stone"));
 		Assert.NotNull(GameObject.Find("stoneSpark(Clone)"));
@@ -121,7 +102,7 @@ public class LevelTests
 		Assert.Equal(BladeEffect.BladeProperty.BLADE_LIGHT, blade.BladePow);
 		Host.Run(1);
 		Assert.Equal(0, line.positionCount);
-		Slice(-1, 1);
+		Host.Slice(-1, 1);
 		Assert.Null(GameObject.Find("stone"));
 		Assert.Equal(2, blade.BladePowCount);
 	}
