@@ -61,6 +61,7 @@ static class Host
 	{
 		Button b = Box(kind.ToString(), "Button", position, parent).AddComponent<Button>();
 		b.ButtonIs = kind;
+		b.NomalMaterial = new Material();
 		b.PressCreate = pressCreate;
 		return b;
 	}
