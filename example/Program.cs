@@ -42,7 +42,7 @@ static class Program
 		{
 		case "index 0":
 			Logo logo = new GameObject("Logo").AddComponent<Logo>();
-			logo.LogoProfab = new[] { Engine.Prefab("Studio logo"), Engine.Prefab("Engine logo") };
+			logo.LogoProfab = new[] { Engine.Prefab("Logo 1"), Engine.Prefab("Logo 2") };
 			Console.WriteLine("  shows " + logo.LogoProfab[0].name + ", then " + logo.LogoProfab[1].name + ", " + logo.ShowTime + " s each");
 			break;
 		case "Title":

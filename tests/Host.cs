@@ -86,4 +86,27 @@ static class Host
 		Engine.SetMouse(480 + to * 64, 320, false);
 		Engine.Step(0.1f);
 	}
+
+	/// <summary>Digit prefabs d0 to d9 and the dash d10, as level labels use them.</summary>
+	public static GameObject[] Digits()
+	{
+		GameObject[] digits = new GameObject[11];
+		for (int i = 0; i < 11; i++)
+		{
+			digits[i] = Engine.Prefab("d" + i);
+		}
+		return digits;
+	}
+
+	/// <summary>A digit plate and the materials 0 to 9, named by digit, for a ShowNum.</summary>
+	public static void Plates(ShowNum show)
+	{
+		show.Pan = Engine.Prefab("pan");
+		show.Pan.AddComponent<MeshRenderer>();
+		for (int i = 0; i < 10; i++)
+		{
+			show.NumMaterial[i] = new Material();
+			show.NumMaterial[i].name = i.ToString();
+		}
+	}
 }

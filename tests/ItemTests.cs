@@ -149,14 +149,7 @@ public class ItemTests
 		Host.Scene();
 		GameObject bomb = Host.Box("bomb", "Default", Vector3.zero);
 		bomb.AddComponent<Item>();
-		ShowNum digits = bomb.AddComponent<ShowNum>();
-		digits.Pan = Engine.Prefab("pan");
-		digits.Pan.AddComponent<MeshRenderer>();
-		for (int i = 0; i < 10; i++)
-		{
-			digits.NumMaterial[i] = new Material();
-			digits.NumMaterial[i].name = i.ToString();
-		}
+		Host.Plates(bomb.AddComponent<ShowNum>());
 		bomb.AddComponent<TimeBomb>().BombTime = 13;
 		Engine.Step(0.1f);
 		Assert.Equal("1", bomb.transform.Find("Num1").renderer.material.name);

@@ -3,16 +3,6 @@ using Xunit;
 
 public class LevelTests
 {
-	static GameObject[] Digits()
-	{
-		GameObject[] digits = new GameObject[11];
-		for (int i = 0; i < 11; i++)
-		{
-			digits[i] = Engine.Prefab("d" + i);
-		}
-		return digits;
-	}
-
 	[Fact]
 	public void HudIsPlacedAndTheClockRunsWhileTiming()
 	{
@@ -25,7 +15,7 @@ public class LevelTests
 		gui.Button_Item_Gear = Engine.Prefab("gear");
 		gui.GameHint = Engine.Prefab("hint");
 		gui.LevelShow = Engine.Prefab("level");
-		gui.LevelShow.AddComponent<ShowLevelNum>().LevelNum = Digits();
+		gui.LevelShow.AddComponent<ShowLevelNum>().LevelNum = Host.Digits();
 		GameObject clock = new GameObject("clock");
 		clock.AddComponent<GameTimeScript>();
 		GameObject back = new GameObject("back");

@@ -152,11 +152,7 @@ public class RuleTests
 		Host.Scene();
 		GameData.setGameLevel(level);
 		ShowLevelNum label = new GameObject("label").AddComponent<ShowLevelNum>();
-		label.LevelNum = new GameObject[11];
-		for (int i = 0; i < 11; i++)
-		{
-			label.LevelNum[i] = Engine.Prefab("d" + i);
-		}
+		label.LevelNum = Host.Digits();
 		Engine.Step(0.1f);
 		string shown = "";
 		for (int i = 0; i < label.transform.GetChildCount(); i++)
@@ -177,13 +173,7 @@ public class RuleTests
 		Host.Scene();
 		ShowNum show = new GameObject("num").AddComponent<ShowNum>();
 		show.Num = number;
-		show.Pan = Engine.Prefab("pan");
-		show.Pan.AddComponent<MeshRenderer>();
-		for (int i = 0; i < 10; i++)
-		{
-			show.NumMaterial[i] = new Material();
-			show.NumMaterial[i].name = i.ToString();
-		}
+		Host.Plates(show);
 		Engine.Step(0.1f);
 		for (int place = 0; place < digits.Length; place++)
 		{

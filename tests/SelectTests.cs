@@ -88,11 +88,7 @@ public class SelectTests
 		plan.Radish_2 = Engine.Prefab("R2");
 		plan.Radish_3 = Engine.Prefab("R3");
 		plan.RadishGoup = Engine.Prefab("Group");
-		plan.LevelNum = new GameObject[11];
-		for (int i = 0; i < 11; i++)
-		{
-			plan.LevelNum[i] = Engine.Prefab("d" + i);
-		}
+		plan.LevelNum = Host.Digits();
 		return tile;
 	}
 
