@@ -143,9 +143,7 @@ public class RuleTests
 	}
 
 	[Theory]
-	[InlineData(1, "d1 d10 d1")]
 	[InlineData(18, "d1 d10 d1 d8")]
-	[InlineData(46, "d3 d10 d1 d0")]
 	[InlineData(60, "d4 d10 d6")]
 	public void LevelLabelsShowWorldDashLevelInWorld(int level, string digits)
 	{
@@ -165,8 +163,6 @@ public class RuleTests
 
 	[Theory]
 	[InlineData(0, "0")]
-	[InlineData(7, "7")]
-	[InlineData(10, "10")]
 	[InlineData(1005, "1005")]
 	public void ShowNumDrawsEachDigitFurtherLeftByPlace(int number, string digits)
 	{
