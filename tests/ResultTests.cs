@@ -42,6 +42,7 @@ public class ResultTests
 		Assert.True(GameData.getLevelData(6).getActive());
 		Assert.Equal(2, GameData.getLevelData(5).getRadish());
 		string saved = System.IO.File.ReadAllText(file);
+		System.IO.File.Delete(file);
 		Assert.Contains("Level_5_active=1", saved);
 		Assert.Contains("Level_4_radish=2", saved);
 		Excellent(5, 60);

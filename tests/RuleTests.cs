@@ -142,6 +142,39 @@ public class RuleTests
 		Assert.Equal(7, GameObject.Find("LineRander_9").GetComponent<LineRenderer>().positionCount);
 	}
 
+	[Fact]
+	public void DaoPowerBreaksMetalForTenSecondsAndNothingIsDrawnWhilePausedOrShopping()
+	{
+		BladeEffect blade = Host.Blade();
+		Host.Box("daoBox", "CanBreakItem", new Vector3(-3, 0, 0)).tag = "Box_dao";
+		GameObject.Find("daoBox").AddComponent<Item>();
+		for (int i = 0; i < 3; i++)
+		{
+			Host.Box("metal" + i, "CanDaoBreakItem", new Vector3(i * 2, 0, 0)).AddComponent<Item>();
+		}
+		Item frozen = GameObject.Find("metal2").GetComponent<Item>();
+		frozen.isFreeze = true;
+		frozen.FreezeProfab = Engine.Prefab("ice");
+		frozen.FreezeBreakEffect = Engine.Prefab("shards");
+		Host.Slice(-4, 0);
+		Assert.Null(GameObject.Find("metal0"));
+		Host.Run(9.5f);
+		Host.Slice(1, 4);
+		Assert.NotNull(GameObject.Find("metal1"));
+		Assert.False(frozen.isFreeze);
+		Assert.Equal(BladeEffect.BladeProperty.BLADE_NOMAL, blade.BladePow);
+		Host.Run(1);
+		LineRenderer line = GameObject.Find("LineRander_0").GetComponent<LineRenderer>();
+		GameData.setIsShopOpen(true);
+		Host.Slice(-4, 4);
+		Assert.Equal(0, line.positionCount);
+		GameData.setIsShopOpen(false);
+		GameData.setIsPause(true);
+		Host.Slice(-4, 4);
+		Assert.Equal(0, line.positionCount);
+		Assert.NotNull(GameObject.Find("metal1"));
+	}
+
 	[Theory]
 	[InlineData(18, "d1 d10 d1 d8")]
 	[InlineData(60, "d4 d10 d6")]

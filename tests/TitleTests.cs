@@ -67,6 +67,7 @@ public class TitleTests
 		GameData.SaveData();
 		Host.Scene("Title");
 		Engine.SetPrefsPath(file);
+		System.IO.File.Delete(file);
 		Button play = Host.Button(Button.ButtonScript.Button_Play, Vector3.zero);
 		GameData.setIsStaffOpen(true);
 		Host.Tap(Vector3.zero);
