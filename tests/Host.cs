@@ -109,4 +109,15 @@ static class Host
 			show.NumMaterial[i].name = i.ToString();
 		}
 	}
+
+	/// <summary>The names of a transform's children in order, without "(Clone)", separated by spaces.</summary>
+	public static string Children(Transform t)
+	{
+		string names = "";
+		for (int i = 0; i < t.GetChildCount(); i++)
+		{
+			names += " " + t.GetChild(i).name.Replace("(Clone)", "");
+		}
+		return names.Trim();
+	}
 }

@@ -32,7 +32,7 @@ public class LevelTests
 		Assert.True(GameData.getIsHintOpen());
 		Transform label = GameObject.Find("LevelShow").transform;
 		Assert.Equal(cam.ScreenToWorldPoint(new Vector3(912, 656, 2)), label.position);
-		Assert.Equal("d3 d10 d1", label.GetChild(0).name.Replace("(Clone)", "") + " " + label.GetChild(1).name.Replace("(Clone)", "") + " " + label.GetChild(2).name.Replace("(Clone)", ""));
+		Assert.Equal("d3 d10 d1", Host.Children(label));
 		Assert.Equal(new Vector3(5.3f * 3, 10.6f, 1), back.transform.localScale);
 		Host.Run(6.9f);
 		Assert.Equal(7, GameData.getCurTime(), 3);

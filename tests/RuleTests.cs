@@ -185,13 +185,11 @@ public class RuleTests
 		ShowLevelNum label = new GameObject("label").AddComponent<ShowLevelNum>();
 		label.LevelNum = Host.Digits();
 		Engine.Step(0.1f);
-		string shown = "";
 		for (int i = 0; i < label.transform.GetChildCount(); i++)
 		{
-			shown += " " + label.transform.GetChild(i).name.Replace("(Clone)", "");
 			Assert.Equal(-0.9f + 0.3f * i, label.transform.GetChild(i).position.x, 4);
 		}
-		Assert.Equal(digits, shown.Trim());
+		Assert.Equal(digits, Host.Children(label.transform));
 	}
 
 	[Theory]

@@ -94,12 +94,7 @@ public class SelectTests
 
 	static string Parts(LevelPlan tile)
 	{
-		string parts = tile.renderer.material.name;
-		for (int i = 0; i < tile.transform.GetChildCount(); i++)
-		{
-			parts += " " + tile.transform.GetChild(i).name.Replace("(Clone)", "");
-		}
-		return parts;
+		return tile.renderer.material.name + " " + Host.Children(tile.transform);
 	}
 
 	[Fact]

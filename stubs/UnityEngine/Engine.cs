@@ -183,11 +183,12 @@ namespace UnityEngine
 		internal static void Send(MonoBehaviour b, string message, params object[] args)
 		{
 			Type type = b.GetType();
+			string key = type.FullName + "." + message;
 			MethodInfo m;
-			if (!messages.TryGetValue(type.FullName + "." + message, out m))
+			if (!messages.TryGetValue(key, out m))
 			{
 				m = type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-				messages[type.FullName + "." + message] = m;
+				messages[key] = m;
 			}
 			if (m == null)
 			{
