@@ -546,6 +546,7 @@ public class Button : MonoBehaviour {
 			if(GameData.getLevelData(lp.Level).getActive())
 			{
 				SoundManager.stopSound("TitleSound");
+				GameData.ResetCurLevelData();
 				GameData.LoadingLevel = GameData.SCENE_LEVELSTART + lp.Level - 1;
 				Application.LoadLevel("Loading");
 			}

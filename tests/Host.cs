@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>The host's part for the tests: a fresh scene with a main camera, frames and taps.</summary>
 static class Host
 {
-	/// <summary>An empty scene of that name with the main camera at z = -10, and the game's state as at a first start.</summary>
+	/// <summary>An empty scene of that name with a main camera, and the game's state as at a first start.</summary>
 	public static Camera Scene(string level = "")
 	{
 		Engine.Reset();
@@ -19,6 +19,12 @@ static class Host
 		GameData.setIsNeedShowTouchToStart(true);
 		SoundManager.SOUND_ABLE = true;
 		SoundManager.CUR_LOOP_AUDIOCLIP = null;
+		return MainCamera();
+	}
+
+	/// <summary>A main camera at z = -10, as each scene holds one.</summary>
+	public static Camera MainCamera()
+	{
 		GameObject cam = new GameObject("Main Camera");
 		cam.tag = "MainCamera";
 		cam.transform.position = new Vector3(0, 0, -10);

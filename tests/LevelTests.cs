@@ -158,6 +158,28 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void ALevelEnteredFromItsTileAfterALossRunsTheClockAndScoresThatTime()
+	{
+		Host.Scene("Level");
+		Hero("Hero1", 0).transform.position = new Vector3(0, -5.1f, 0);
+		Host.Run(2.5f);
+		Assert.Equal("GameOver", Application.loadedLevelName);
+		Host.MainCamera();
+		Host.Button(Button.ButtonScript.Button_To_Level_Select, Vector3.zero);
+		Host.Tap(Vector3.zero);
+		Host.MainCamera();
+		((GameObject)Object.Instantiate(SelectTests.Tile(), Vector3.zero, Quaternion.identity)).GetComponent<LevelPlan>().Level = 1;
+		Host.Tap(Vector3.zero);
+		new GameObject("loading").AddComponent<Loading>();
+		Engine.Step(0.1f);
+		Assert.Equal(GameData.SCENE_LEVELSTART, Application.loadedLevel);
+		new GameObject("clock").AddComponent<GameTimeScript>();
+		Host.Run(23);
+		Assert.Equal(23, GameData.getCurTime(), 3);
+		Assert.Equal(2, GameData.getCurLevelExcellentRadish());
+	}
+
+	[Fact]
 	public void ChristmasLevelIsWonWhenTheHeroHasReachedEveryChristmasRabbit()
 	{
 		Host.Scene();

@@ -70,7 +70,7 @@ public class SelectTests
 	}
 
 	/// <summary>A level tile prefab with its parts, as the level select scene holds it.</summary>
-	static GameObject Tile()
+	internal static GameObject Tile()
 	{
 		GameObject tile = Engine.Prefab("tile");
 		tile.layer = LayerMask.NameToLayer("Button");
