@@ -40,10 +40,8 @@ public class RememberSizeAndScale : MonoBehaviour {
 	void Update () {
 		float curCameraSize = Camera.mainCamera.orthographicSize;
 		
-		if(curCameraSize != cameraSize_Birth){
-			float rate = curCameraSize / cameraSize_Birth;
-			transform.localScale = gameObjScale_Birth * rate;
-		}
+		float rate = curCameraSize / cameraSize_Birth;
+		transform.localScale = gameObjScale_Birth * rate;
 		
 		transform.position = Camera.mainCamera.ScreenToWorldPoint(gameObjScreenPosition_Birth);	
 	}

@@ -61,6 +61,35 @@ public class LevelTests
 		Assert.Equal(item == 1, GameObject.Find("Button_Menu_Item") != null);
 	}
 
+	[Fact]
+	public void HudButtonReturnsToItsSizeWhenAPinchZoomsBackOut()
+	{
+		Camera cam = Host.Scene();
+		Engine.SetScreen(1024, 768);
+		cam.gameObject.AddComponent<ScreenZoom>();
+		Gameing_GUI gui = cam.gameObject.AddComponent<Gameing_GUI>();
+		gui.PauseButton = Engine.Prefab("pause");
+		gui.PauseButton.AddComponent<RememberSizeAndScale>();
+		Engine.Step(0.1f);
+		Transform pause = GameObject.Find("Button_Pause").transform;
+		for (int spread = 0; spread < 800; spread += 10)
+		{
+			Engine.SetTouches(new Vector2(462 - spread / 2, 384), new Vector2(562 + spread / 2, 384));
+			Engine.Step(0.1f);
+		}
+		Assert.Equal(3, cam.orthographicSize, 3);
+		Assert.Equal(0.5f, pause.localScale.x, 3);
+		Engine.SetTouches();
+		Engine.Step(0.1f);
+		for (int spread = 800; spread > 0; spread -= 10)
+		{
+			Engine.SetTouches(new Vector2(462 - spread / 2, 384), new Vector2(562 + spread / 2, 384));
+			Engine.Step(0.1f);
+		}
+		Assert.Equal(6, cam.orthographicSize);
+		Assert.Equal(1, pause.localScale.x, 4);
+	}
+
 	static Item Piece(string name, string layer, float x, string tag = "Untagged")
 	{
 		GameObject g = Host.Box(name, layer, new Vector3(x, 0, 0));
