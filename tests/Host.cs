@@ -50,6 +50,16 @@ static class Host
 		Engine.Step(0.1f);
 	}
 
+	/// <summary>Two fingers 100 px apart about a screen point, each moved 10 px a frame from the spread from to the spread to.</summary>
+	public static void Pinch(float x, float y, int from, int to)
+	{
+		for (int spread = from; spread != to; spread += to > from ? 10 : -10)
+		{
+			Engine.SetTouches(new Vector2(x - 50 - spread, y), new Vector2(x + 50 + spread, y));
+			Engine.Step(0.1f);
+		}
+	}
+
 	/// <summary>An object with a unit box collider and a renderer, on a layer, at a point.</summary>
 	public static GameObject Box(string name, string layer, Vector3 position, Transform parent = null)
 	{

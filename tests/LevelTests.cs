@@ -72,20 +72,12 @@ public class LevelTests
 		gui.PauseButton.AddComponent<RememberSizeAndScale>();
 		Engine.Step(0.1f);
 		Transform pause = GameObject.Find("Button_Pause").transform;
-		for (int spread = 0; spread < 800; spread += 10)
-		{
-			Engine.SetTouches(new Vector2(462 - spread / 2, 384), new Vector2(562 + spread / 2, 384));
-			Engine.Step(0.1f);
-		}
+		Host.Pinch(512, 384, 0, 400);
 		Assert.Equal(3, cam.orthographicSize, 3);
 		Assert.Equal(0.5f, pause.localScale.x, 3);
 		Engine.SetTouches();
 		Engine.Step(0.1f);
-		for (int spread = 800; spread > 0; spread -= 10)
-		{
-			Engine.SetTouches(new Vector2(462 - spread / 2, 384), new Vector2(562 + spread / 2, 384));
-			Engine.Step(0.1f);
-		}
+		Host.Pinch(512, 384, 400, 0);
 		Assert.Equal(6, cam.orthographicSize);
 		Assert.Equal(1, pause.localScale.x, 4);
 	}

@@ -127,11 +127,7 @@ public class SelectTests
 		Camera cam = Host.Scene();
 		ScreenZoom zoom = cam.gameObject.AddComponent<ScreenZoom>();
 		Engine.Step(0.1f);
-		for (int spread = 0; spread < 400; spread += 10)
-		{
-			Engine.SetTouches(new Vector2(700 - spread, 500), new Vector2(800 + spread, 500));
-			Engine.Step(0.1f);
-		}
+		Host.Pinch(750, 500, 0, 400);
 		Assert.Equal(2.5f, cam.orthographicSize, 3);
 		Assert.Equal(new Vector3(0, 0, -10), cam.transform.position);
 		for (int drift = 0; drift < 1200; drift += 40)
@@ -142,11 +138,7 @@ public class SelectTests
 		Assert.Equal(new Vector3(3.75f, 0, -10), cam.transform.position);
 		Engine.SetTouches();
 		Engine.Step(0.1f);
-		for (int spread = 400; spread > 0; spread -= 10)
-		{
-			Engine.SetTouches(new Vector2(300 - spread, 100), new Vector2(400 + spread, 100));
-			Engine.Step(0.1f);
-		}
+		Host.Pinch(350, 100, 400, 0);
 		Assert.Equal(5, cam.orthographicSize, 3);
 		Assert.Equal(Vector3.zero, cam.transform.position - new Vector3(0, 0, -10));
 	}
