@@ -289,6 +289,8 @@ public static class GameData
                 setSceneAble(false, i);
             }
         }
+        // The first world stays unlocked whatever was saved, as levels 1 and 55 do.
+        setSceneAble(true, 0);
         for (int i = 0, end = PLAYER_ITEM_NUM; i < end; i++)
         {
             int a = PlayerPrefs.GetInt("Item_" + i + "_Num");

@@ -78,7 +78,7 @@ public class TitleTests
 		Assert.True(GameData.getLevelData(5).getActive() && GameData.getLevelData(1).getActive() && GameData.getLevelData(55).getActive());
 		Assert.False(GameData.getLevelData(6).getActive());
 		Assert.Equal(2, GameData.getLevelData(5).getRadish());
-		Assert.True(GameData.getSceneAble(1));
+		Assert.True(GameData.getSceneAble(0) && GameData.getSceneAble(1));
 		Assert.Equal(1, GameData.player_Item.getPlayerItemNum(GameData.ITEM_NAME.ITEM_FREEZEBOX));
 		Assert.False(GameData.getIsNeedShowTouchToStart());
 	}
