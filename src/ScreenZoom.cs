@@ -71,6 +71,9 @@ public class ScreenZoom : MonoBehaviour {
 				
 				//-------------------------------
 				curRate = curRate*(startDistance / t0_t1_Distance); 
+				// The eased distance is the next frame's baseline, so the rate follows the fingers and
+				// settles when they hold still.
+				startDistance = t0_t1_Distance;
 				
 				if(curRate > MaxRate){
 					curRate = MaxRate;

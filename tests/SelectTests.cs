@@ -127,6 +127,9 @@ public class SelectTests
 		Camera cam = Host.Scene();
 		ScreenZoom zoom = cam.gameObject.AddComponent<ScreenZoom>();
 		Engine.Step(0.1f);
+		Host.Pinch(750, 500, 0, 30);
+		Host.Run(3);
+		Assert.Equal(5 * 100 / 140f, cam.orthographicSize, 1);
 		Host.Pinch(750, 500, 0, 400);
 		Assert.Equal(2.5f, cam.orthographicSize, 3);
 		Assert.Equal(new Vector3(0, 0, -10), cam.transform.position);
