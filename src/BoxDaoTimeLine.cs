@@ -71,9 +71,8 @@ public class BoxDaoTimeLine : MonoBehaviour {
 	}
 	public void setDaoTime(float _time){
 		this.BoxDaoTime = _time;
-		// Speed here is TimeLength divided by the time, not the bar width; a time of 0 gives
-		// infinity.
-		TimeStep = TimeLength / BoxDaoTime;
+		// Speed is the bar width divided by the time, as in Awake; a time of 0 gives infinity.
+		TimeStep = transform.localScale.x / BoxDaoTime;
 	}
 	
 	public void refresh(){

@@ -177,7 +177,10 @@ public class MenuTests
 		float start = pointer.transform.position.x;
 		Host.Run(5);
 		Assert.Equal(2, pointer.transform.position.x - start, 1);
-		Host.Run(5.1f);
+		GameObject.Find("BoxDaoTimeLine").GetComponent<BoxDaoTimeLine>().setDaoTime(1);
+		Host.Run(0.5f);
+		Assert.Equal(4, pointer.transform.position.x - start, 1);
+		Host.Run(0.6f);
 		Assert.Null(GameObject.Find("BoxDaoTimeLine"));
 		Assert.True(pointer == null);
 	}
