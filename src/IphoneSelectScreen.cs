@@ -367,7 +367,7 @@ public class IphoneSelectScreen : MonoBehaviour {
 
 	/// <summary>
 	/// mouseSpeed is pixels since press divided by seconds since press, so it is the average speed
-	/// of the whole drag. On the press frame the time difference can be zero.
+	/// of the whole drag. It is 0 until time has passed since the press, so a quick tap has no flick.
 	/// </summary>
 	void CheckMouseSpeed(){
 		float move_dis = 0f;
@@ -375,9 +375,10 @@ public class IphoneSelectScreen : MonoBehaviour {
 		if (Input.GetMouseButtonDown (0)){
 			MouseDownPoint = Input.mousePosition;
 			mouseDownTime = Time.time;
+			mouseSpeed = 0f;
 		}
 		
-		if(Input.GetMouseButton(0)){
+		if(Input.GetMouseButton(0) && Time.time > mouseDownTime){
 			if(Axis == selectAxis.Axis_X){
 				move_dis = Input.mousePosition.x-MouseDownPoint.x;
 			}
