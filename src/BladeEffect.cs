@@ -70,7 +70,11 @@ public class BladeEffect : MonoBehaviour {
                 // Clamped at zero so that the check at line 78 stops running after the power has
                 // ended.
                 BladePowTime = 0;
-                BladePow = BladeProperty.BLADE_NOMAL;
+                // Only the dao power ends here; a light power taken meanwhile keeps its breaks.
+                if (BladePow == BladeProperty.BLADE_DAO)
+                {
+                    BladePow = BladeProperty.BLADE_NOMAL;
+                }
             }
           
         }
@@ -122,6 +126,7 @@ public class BladeEffect : MonoBehaviour {
             // Reuses the current slot for a new stroke, so the previous stroke in this slot
             // disappears at once.
             resetPointArray(cur_LineBladeIndex);
+            curBladeItemID = 0;
         }
         if (Input.GetMouseButton(0))
         {
@@ -633,7 +638,7 @@ public class BladeEffect : MonoBehaviour {
                 GameObject objH = new GameObject("LineRanderH_" + j);
                 LineRenderer LineH = objH.AddComponent<LineRenderer>();//画竖线
 
-                if (BladeMaterial != null)
+                if (BladeMaterial_H != null)
                 {
                     LineH.material = BladeMaterial_H;
                     Color R2 = new Color(227.0f / 255.0f, 11.0f / 255.0f, 24.0f / 255.0f, 255.0f / 255.0f);
