@@ -150,6 +150,10 @@ public class Button : MonoBehaviour {
 				if(isPress && Button_move == false) 
 				{
 					isPress = false;
+					if (AutoMaterial)
+					{
+						gameObject.renderer.material = NomalMaterial;
+					}
 					PressButton();
 				}
 				}
