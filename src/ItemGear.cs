@@ -22,11 +22,11 @@ public class ItemGear : MonoBehaviour {
 			RaycastHit info;
 			// Only colliders on the "Button" layer within 1000 units count as hits.
 			if (Physics.Raycast(ray,out info,1000.0f,1 << LayerMask.NameToLayer("Button"))) {
-				// The parent null check keeps a root-level button from throwing; a hit on this
-				// gear or one of its direct children leaves the panel open.
+				// The parent null check lets a root-level button close the panel without throwing; a
+				// hit on this gear or one of its direct children leaves the panel open.
 				if (info.collider.gameObject.GetInstanceID() != gameObject.GetInstanceID() 
-				    && info.collider.gameObject.transform.parent != null
-				    && info.collider.gameObject.transform.parent.gameObject.GetInstanceID() != gameObject.GetInstanceID() ){
+				    && (info.collider.gameObject.transform.parent == null
+				    || info.collider.gameObject.transform.parent.gameObject.GetInstanceID() != gameObject.GetInstanceID()) ){
 					Destroy(gameObject);
 					// Depth 20 places the respawned button 20 units in front of the camera; x is
 					// 4% of screen width and y is 95% of height, e.g. 38.4 and 1824 on a 960x1920
