@@ -145,16 +145,16 @@ public class BladeEffect : MonoBehaviour {
                     float mouseDistance = getDistance(lastPoint, mousePos);
                     float mouseDir = getDirection(lastPoint, mousePos);
                     float nextDir = getArrayPointDirection();
-                    float colsang = Mathf.Abs(nextDir - mouseDir);//修正角度
-                    if (colsang > Mathf.PI)
+                    float turnAngle = Mathf.Abs(nextDir - mouseDir);//修正角度
+                    if (turnAngle > Mathf.PI)
                     {
                         // Wraps the angle difference into the range 0..π; for example, 350°
                         // against 10° gives 20°, not 340°.
-                        colsang = 2 * Mathf.PI - colsang;
+                        turnAngle = 2 * Mathf.PI - turnAngle;
                     }
                     // nextDir is -1 when the trail has fewer than two points, and then there is no
                     // direction to compare against.
-                    if (colsang > LineMaxAngle_J && nextDir != -1)
+                    if (turnAngle > LineMaxAngle_J && nextDir != -1)
                     {
                         // Trails form a ring of LinePointNumMax slots, so the oldest trail is
                         // overwritten.
@@ -281,8 +281,8 @@ public class BladeEffect : MonoBehaviour {
                     if (h.collider.name == "CrossCollider")
                     {
                         // A hit on CrossCollider also breaks the Item on its parent.
-                        GameObject parend = h.collider.gameObject.transform.parent.gameObject;
-                        Item item2 = parend.GetComponent<Item>();
+                        GameObject parent = h.collider.gameObject.transform.parent.gameObject;
+                        Item item2 = parent.GetComponent<Item>();
                         if (item2 != null)
                         {
                             item2.RunBreak();
@@ -380,21 +380,21 @@ public class BladeEffect : MonoBehaviour {
     float getArrayPointDirection()
     {
         float dir = -1;
-        int Mindex = -1;
+        int lastIndex = -1;
         for (int i = 0; i < LinePointMax; i++)
         {
             if (PointArray[cur_LineBladeIndex, i].x != -1 || PointArray[cur_LineBladeIndex, i].y != -1)
             {
-                Mindex = i;
+                lastIndex = i;
             }
             else
             {
                 break;
             }
         }
-        if (Mindex >= 1)
+        if (lastIndex >= 1)
         {
-            dir = getDirection(PointArray[cur_LineBladeIndex, Mindex - 1], PointArray[cur_LineBladeIndex, Mindex]);
+            dir = getDirection(PointArray[cur_LineBladeIndex, lastIndex - 1], PointArray[cur_LineBladeIndex, lastIndex]);
         }
         return dir;
     }

@@ -28,11 +28,11 @@ public class BombChange : MonoBehaviour {
             bombLevel = 0;
         }
 
-        Vector3 Scale = gameObject.transform.position;
-        Quaternion quaterScale = gameObject.transform.rotation;
+        Vector3 position = gameObject.transform.position;
+        Quaternion rotation = gameObject.transform.rotation;
         // bombLevel is read before Destroy. The new instance starts from its own prefab value, not
         // from this count.
         Destroy(gameObject);
-        Instantiate(bombArray[bombLevel], Scale, quaterScale);
+        Instantiate(bombArray[bombLevel], position, rotation);
     }
 }

@@ -13,9 +13,9 @@ public class BoxDaoTimeLine : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Removes the lighting animation object so it does not overlap this timeline.
-		GameObject tMirrorLine=GameObject.Find ("BoxLighting_ani");
-		if (tMirrorLine!=null) {
-			Destroy(tMirrorLine);
+		GameObject lightingAni=GameObject.Find ("BoxLighting_ani");
+		if (lightingAni!=null) {
+			Destroy(lightingAni);
 				}
 		}
 	

@@ -387,8 +387,8 @@ public class Button : MonoBehaviour {
 				GameObject  Titleobj = GameObject.Find("Title");
 				if(Titleobj  != null)
 				{
-					Title ttt = Titleobj.GetComponent<Title>();
-					ttt.isPressedScreen_ShowPlay(true);
+					Title title = Titleobj.GetComponent<Title>();
+					title.isPressedScreen_ShowPlay(true);
 				}
 			}
 

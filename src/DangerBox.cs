@@ -18,9 +18,9 @@ public class DangerBox : MonoBehaviour {
     /// </summary>
     void OnCollisionEnter(Collision collision)     
     {   
-        Item Ear = base.GetComponent<Item>();
+        Item box = GetComponent<Item>();
         // Once broken, the box stops reacting, so a later collision cannot end the level again.
-        if(!Ear.getIsLive())
+        if(!box.getIsLive())
         {
             return;
         }
@@ -28,13 +28,12 @@ public class DangerBox : MonoBehaviour {
         if (collision.gameObject.layer == LayerMask.NameToLayer("Hero"))
         {
             Item item = collision.gameObject.GetComponent<Item>();
-            Item RemElve = base.gameObject.GetComponent<Item>();
-            if(RemElve.isFreeze || item.isFreeze)
+            if(box.isFreeze || item.isFreeze)
             {
             }
             else
             {
-                RemElve.RunBreak();
+                box.RunBreak();
                LevelComplete GameState = collision.gameObject.GetComponent<LevelComplete>();
                GameState.setGameOver(true);
             }
@@ -49,21 +48,20 @@ public class DangerBox : MonoBehaviour {
     void OnCollisionStay(Collision collision)
     {
 
-        Item Ear = base.GetComponent<Item>();
-        if (!Ear.getIsLive())
+        Item box = GetComponent<Item>();
+        if (!box.getIsLive())
         {
             return;
         }
         if (collision.gameObject.layer == LayerMask.NameToLayer("Hero"))
         {
             Item item = collision.gameObject.GetComponent<Item>();
-            Item RemElve = base.gameObject.GetComponent<Item>();
-            if (RemElve.isFreeze || item.isFreeze)
+            if (box.isFreeze || item.isFreeze)
             {
             }
             else
             {
-                RemElve.RunBreak();
+                box.RunBreak();
                 LevelComplete GameState = collision.gameObject.GetComponent<LevelComplete>();
                 GameState.setGameOver(true);
             }

@@ -63,12 +63,12 @@ public static class GameData
     }
     public static int getAllRadish()
     {
-        int to = 0;
+        int total = 0;
         for (int i = 0; i < LEVEL_NUM; i++)
         {
-            to += Level_DB[i].getRadish();
+            total += Level_DB[i].getRadish();
         }
-        return to;
+        return total;
     }
     /// <summary>
     /// Level is 1-based. Stars are stored only when higher than the saved best, so a replay never
@@ -201,18 +201,18 @@ public static class GameData
         float time = getCurTime();
         // Fraction of LEVEL_TIME used; for example, 20 seconds of 70 is about 0.29, which gives 2
         // stars.
-        float xs = time / LEVEL_TIME;
-        if (xs < 0.25)
+        float timeShare = time / LEVEL_TIME;
+        if (timeShare < 0.25)
         {
             //最优的
             return 3;
         }
-        else if (xs < 0.50)
+        else if (timeShare < 0.50)
         {
             //次优的
             return 2;
         }
-        else if (xs < 0.75)
+        else if (timeShare < 0.75)
         {
             //次次优的
             return 1;
@@ -261,8 +261,8 @@ public static class GameData
         for (int i = 0; i < LEVEL_NUM; i++)
         {
             // Missing keys read as 0, so a first run leaves levels locked and scores at zero.
-            int type = PlayerPrefs.GetInt("Level_" + i + "_active");
-            if (type == 1)
+            int active = PlayerPrefs.GetInt("Level_" + i + "_active");
+            if (active == 1)
             {
                 Level_DB[i].setActive(true);
             }
@@ -279,8 +279,8 @@ public static class GameData
         }
         for (int i = 0; i < 3; i++)
         {
-            int a = PlayerPrefs.GetInt("Scene_" + i + "_active");
-            if (a == 1)
+            int active = PlayerPrefs.GetInt("Scene_" + i + "_active");
+            if (active == 1)
             {
                 setSceneAble(true, i);
             }
@@ -293,8 +293,8 @@ public static class GameData
         setSceneAble(true, 0);
         for (int i = 0, end = PLAYER_ITEM_NUM; i < end; i++)
         {
-            int a = PlayerPrefs.GetInt("Item_" + i + "_Num");
-            player_Item.setPlayerItemNum((ITEM_NAME)i, a);
+            int num = PlayerPrefs.GetInt("Item_" + i + "_Num");
+            player_Item.setPlayerItemNum((ITEM_NAME)i, num);
         }
     }
 

@@ -36,10 +36,10 @@ public class Gameing_GUI : MonoBehaviour {
 	void Start () {
 		GameData.setIsPause(false);
 		
-		ScreenZoom rel=(ScreenZoom)GetComponent<ScreenZoom>();
-		if(rel!=null)
+		ScreenZoom zoom=(ScreenZoom)GetComponent<ScreenZoom>();
+		if(zoom!=null)
 		{
-			rel.getBasicWorldData();
+			zoom.getBasicWorldData();
 		}
 		if(PauseButton!=null)
 		{
@@ -47,15 +47,15 @@ public class Gameing_GUI : MonoBehaviour {
 			// height, counted from the bottom. It sits 2 units from the camera, nearer than the
 			// other buttons at 20.
 			Vector3 cpos_Pause = Camera.mainCamera.ScreenToWorldPoint( new Vector3(Screen.width * 19/20, Screen.height * 1/20 ,2) );
-			GameObject tiles5=(GameObject)Instantiate(PauseButton,cpos_Pause,PauseButton.transform.rotation);
-			tiles5.name="Button_Pause";
+			GameObject pause=(GameObject)Instantiate(PauseButton,cpos_Pause,PauseButton.transform.rotation);
+			pause.name="Button_Pause";
 		}
 		
 		if(GameRetry!=null)
 		{
 			Vector3 cpos_Retry = Camera.mainCamera.ScreenToWorldPoint( new Vector3(Screen.width * 17/20, Screen.height * 19/20 ,20) );
-			GameObject tiles5=(GameObject)Instantiate(GameRetry,cpos_Retry,GameRetry.transform.rotation);
-			tiles5.name="Button_Retry";
+			GameObject retry=(GameObject)Instantiate(GameRetry,cpos_Retry,GameRetry.transform.rotation);
+			retry.name="Button_Retry";
 		}
 		
 		// The item menu button appears only if the player holds at least one of the items that
@@ -63,8 +63,8 @@ public class Gameing_GUI : MonoBehaviour {
 		if(Button_Item_Gear!=null&&GameData.player_Item.getPlayerHaveItem())
 		{
 			Vector3 gpos = Camera.mainCamera.ScreenToWorldPoint(new Vector3(Screen.width*0.8f/20,Screen.height * 19/20,20));
-			GameObject uihint=(GameObject)Instantiate(Button_Item_Gear,gpos,Button_Item_Gear.transform.rotation);
-			uihint.name="Button_Menu_Item";
+			GameObject menuItem=(GameObject)Instantiate(Button_Item_Gear,gpos,Button_Item_Gear.transform.rotation);
+			menuItem.name="Button_Menu_Item";
 		}
 		if(GameHint!=null)
 		{

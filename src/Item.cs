@@ -68,7 +68,7 @@ public class Item : MonoBehaviour {
 					{
 						// A new clock UI replaces any existing one. It is centred 35 pixels below
 						// the top edge.
-						GameObject o = GameObject.Find("BoxDaoTimeLine");
+						GameObject timeLine = GameObject.Find("BoxDaoTimeLine");
 						
 						GameObject clock  = GameObject.Find("Clock");
 						GameObject TimePointDao = GameObject.Find("TimePointDao");
@@ -78,26 +78,26 @@ public class Item : MonoBehaviour {
 							Destroy(ani);
 						}
 
-						if(o!=null)
+						if(timeLine!=null)
 						{
-							Destroy(o);
+							Destroy(timeLine);
 							Destroy(clock);
 							Destroy(TimePointDao);
 						}
 						Vector3 cpos = Camera.mainCamera.ScreenToWorldPoint(new Vector3(Screen.width/2,Screen.height-35,10));
-						GameObject item1 = (GameObject)Instantiate(CreateObj,cpos,Quaternion.identity);
-						item1.name=CreateObj.name;
+						GameObject created = (GameObject)Instantiate(CreateObj,cpos,Quaternion.identity);
+						created.name=CreateObj.name;
 					}else{
-						GameObject item1 = (GameObject)Instantiate(CreateObj,CreateObj.transform.position,Quaternion.identity);
-						item1.name=CreateObj.name;
+						GameObject created = (GameObject)Instantiate(CreateObj,CreateObj.transform.position,Quaternion.identity);
+						created.name=CreateObj.name;
 						
 					}
 				}else{
 					if(tag != "Light")
 					{
 						Debug.Log("create createcreatecreatecreate");
-						GameObject item1 = Instantiate(CreateObj,new Vector3(transform.position.x,transform.position.y,transform.position.z-0.01f),Quaternion.identity) as GameObject;
-						item1.name=CreateObj.name;
+						GameObject created = Instantiate(CreateObj,new Vector3(transform.position.x,transform.position.y,transform.position.z-0.01f),Quaternion.identity) as GameObject;
+						created.name=CreateObj.name;
 					}
 
 				}
@@ -144,11 +144,11 @@ public class Item : MonoBehaviour {
 		Transform t=transform.FindChild(name+"_F");
 		if(isFreeze && t==null && FreezeProfab!=null )
 		{
-			GameObject item1 = Instantiate(FreezeProfab,new Vector3(transform.position.x,transform.position.y,transform.position.z-0.01f),Quaternion.identity) as GameObject;
-			item1.transform.localRotation=transform.rotation;
-			item1.transform.localScale=transform.lossyScale;
-			item1.transform.parent=transform; 
-			item1.name=name+"_F";
+			GameObject overlay = Instantiate(FreezeProfab,new Vector3(transform.position.x,transform.position.y,transform.position.z-0.01f),Quaternion.identity) as GameObject;
+			overlay.transform.localRotation=transform.rotation;
+			overlay.transform.localScale=transform.lossyScale;
+			overlay.transform.parent=transform; 
+			overlay.name=name+"_F";
 			Freeze_Change_Material();
 		}
 		else if(!isFreeze && t!=null)
@@ -174,23 +174,23 @@ public class Item : MonoBehaviour {
 	public void addChangeMaterial()
 	{
 
-		ArrayList light = new ArrayList ();   
+		ArrayList materialsList = new ArrayList ();   
 		//新数组   
-		Material[] one = renderer.materials;
+		Material[] oldmaterials = renderer.materials;
 		//得到原始材质  
 		
-		for (int l= 0; l<one.Length; l++)   
+		for (int l= 0; l<oldmaterials.Length; l++)   
 		{   
-			light.Add(one[l]);   
+			materialsList.Add(oldmaterials[l]);   
 			
 		} 
 
-		if(!light.Contains(changeMaterial))
+		if(!materialsList.Contains(changeMaterial))
 		{
-			light.Add(changeMaterial);   //添加新材质   
+			materialsList.Add(changeMaterial);   //添加新材质   
 		}
 
-		renderer.materials = (Material[])light.ToArray(typeof(Material));   
+		renderer.materials = (Material[])materialsList.ToArray(typeof(Material));   
 		// Points changeMaterial at the last slot so that later Contains checks match the
 		// renderer's entry.
 		changeMaterial=renderer.materials[renderer.materials.Length-1];
@@ -200,19 +200,19 @@ public class Item : MonoBehaviour {
 	{
 		// Always removes the last slot, so it expects addChangeMaterial to have run and at least
 		// one material to exist.
-		int x=renderer.materials.Length;
-		ArrayList oldAL = new ArrayList ();   
+		int materialsCount=renderer.materials.Length;
+		ArrayList materialsList = new ArrayList ();   
 		//新数组   
-		Material[] oldm = renderer.materials; 
+		Material[] oldmaterials = renderer.materials; 
 		
-		for (int j = 0; j < oldm.Length; j++)   
+		for (int j = 0; j < oldmaterials.Length; j++)   
 		{   
-			oldAL.Add(oldm[j]);   
+			materialsList.Add(oldmaterials[j]);   
 			
 		}   
-		oldAL.RemoveAt(x-1);
-		oldAL.TrimToSize();
-		renderer.materials = (Material[])oldAL.ToArray(typeof(Material));   
+		materialsList.RemoveAt(materialsCount-1);
+		materialsList.TrimToSize();
+		renderer.materials = (Material[])materialsList.ToArray(typeof(Material));   
 	}
 
 	public void setIsLive(bool t)

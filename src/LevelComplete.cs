@@ -115,9 +115,9 @@ public class LevelComplete : MonoBehaviour {
 			setGameOver(true);
 		}
 	}
-	public void setGameOver(bool temp)
+	public void setGameOver(bool gameOver)
 	{
-		isGameOver=temp; 
+		isGameOver=gameOver; 
 		if(isGameOver)
 		{	
 			// The timer stops before this hero is destroyed, so the clock freezes at the moment of

@@ -100,13 +100,13 @@ public class ScreenZoom : MonoBehaviour {
 				selfCamera.orthographicSize = dst_Orth;
 				
 				Vector3 afterRateCenter = selfCamera.ScreenToWorldPoint(touchCenter);
-				Vector3 mobileBefore = selfCamera.ScreenToWorldPoint(beforeTouchCenter);
+				Vector3 worldBeforeCenter = selfCamera.ScreenToWorldPoint(beforeTouchCenter);
 				
-				Vector3 CenterMobale = curRateCenter-afterRateCenter;
+				Vector3 zoomShift = curRateCenter-afterRateCenter;
 				
-				Vector3 beforemobileCenter = mobileBefore-curRateCenter;
+				Vector3 dragShift = worldBeforeCenter-curRateCenter;
 				
-				camera.transform.position = camera.transform.position + CenterMobale + beforemobileCenter;
+				camera.transform.position = camera.transform.position + zoomShift + dragShift;
 				
 				
 				Cur_ScreenBottomLeft = getCameraBottomLeft(selfCamera); 

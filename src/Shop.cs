@@ -27,37 +27,37 @@ public class Shop : MonoBehaviour {
 	/// throws.
 	/// </summary>
 	private void setItemUse(GameData.ITEM_NAME name,bool use){
-		Transform ap = gameObject.transform;
+		Transform shop = gameObject.transform;
 		Transform t = null;
 		switch(name){
 		case  GameData.ITEM_NAME.ITEM_BOMB       : 
-			t = ap.FindChild("Item_Bomb"); 
+			t = shop.FindChild("Item_Bomb"); 
 			break;
 		case GameData.ITEM_NAME.ITEM_CUTGEAR     :
-			t = ap.FindChild("Item_CutGear"); 
+			t = shop.FindChild("Item_CutGear"); 
 			break;
 		case GameData.ITEM_NAME.ITEM_DAO         : 
-			t = ap.FindChild("Item_Dao"); 
+			t = shop.FindChild("Item_Dao"); 
 			break;
 		case GameData.ITEM_NAME.ITEM_FREEZEBOX	 : 
-			t = ap.FindChild("Item_FreezeBox"); 
+			t = shop.FindChild("Item_FreezeBox"); 
 			break;
 		case GameData.ITEM_NAME.ITEM_FREEZENAIL	 : 
-			t = ap.FindChild("Item_FreezeNail"); 
+			t = shop.FindChild("Item_FreezeNail"); 
 			break;
 		case GameData.ITEM_NAME.ITEM_LIGHTING	 : 
-			t = ap.FindChild("Item_Lighting"); 
+			t = shop.FindChild("Item_Lighting"); 
 			break;
 		case GameData.ITEM_NAME.ITEM_MASK		 : 
-			t = ap.FindChild("Item_Mask"); 	
+			t = shop.FindChild("Item_Mask"); 	
 			break;
 		case GameData.ITEM_NAME.ITEM_SLEEPMOON	 : 
-			t = ap.FindChild("Item_SleepMoon"); 
+			t = shop.FindChild("Item_SleepMoon"); 
 			break;
 		}
 		if ( t != null) {
-			Button bTnt = t.GetComponent<Button>();
-			bTnt.setInUse(use);
+			Button button = t.GetComponent<Button>();
+			button.setInUse(use);
 		}
 	}
 }

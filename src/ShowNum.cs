@@ -6,11 +6,11 @@ public class ShowNum : MonoBehaviour {
 	public int Num=0;//比如100058位数为6
 	public Vector3 RotateNum;
 	public Vector3 PositionNum;
-	private Vector3 curposion;
+	private Vector3 curPosition;
 	public float panW=0.15f;
 	// Use this for initialization
 	void Start () {
-		curposion=transform.position;
+		curPosition=transform.position;
 		reflashNum();
 	}
 	
@@ -49,7 +49,7 @@ public class ShowNum : MonoBehaviour {
 			if(cur_num<0){
 				return;
 			}
-			GameObject cur=Instantiate(Pan,curposion,Quaternion.identity) as GameObject;
+			GameObject cur=Instantiate(Pan,curPosition,Quaternion.identity) as GameObject;
 			cur.name="Num"+(i-1);
 			cur.GetComponent<MeshRenderer>().material=NumMaterial[cur_num];
 			cur.transform.rotation=transform.rotation;
@@ -70,10 +70,10 @@ public class ShowNum : MonoBehaviour {
 	/// Removes every child, digits already being destroyed this frame included.
 	/// </summary>
 	void clearAllNumChild(){
-		int count1=transform.GetChildCount();
-		Debug.Log("count1 = "+count1);
+		int count=transform.GetChildCount();
+		Debug.Log("count1 = "+count);
 		int i=0;
-		for(i=0;i<count1;i++){
+		for(i=0;i<count;i++){
 			Transform child=transform.GetChild(i);
 			Destroy(child.gameObject);
 		}
