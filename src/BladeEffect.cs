@@ -132,7 +132,7 @@ public class BladeEffect : MonoBehaviour {
         {
             
                 //获取鼠标位置
-                Vector2 mousePos = (Vector2)camera.ScreenToWorldPoint(Input.mousePosition);
+                Vector2 mousePos = camera.ScreenToWorldPoint(Input.mousePosition);
                 Vector2 lastPoint = getLastArrayPoint();//上一个点
                 //当前Array为空可放入任意数
                 if (lastPoint.x == -1 && lastPoint.y == -1)

@@ -347,7 +347,7 @@ public class Button : MonoBehaviour {
 			}
 			// clickfx
 			Destroy(gameObject);
-			GameObject obj = (GameObject)Instantiate(PressCreate,transform_Instance.position,transform_Instance.rotation);
+			Instantiate(PressCreate,transform_Instance.position,transform_Instance.rotation);
 			break;
 		}
 

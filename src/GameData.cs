@@ -249,7 +249,7 @@ public static class GameData
             }
         }
         // Item keys follow the ITEM_NAME order. PLAYER_ITEM_NUM must match the enum size.
-        for (int i = 0, end = PLAYER_ITEM_NUM; i < end; i++)
+        for (int i = 0; i < PLAYER_ITEM_NUM; i++)
         {
             int num = player_Item.getPlayerItemNum((ITEM_NAME)i);
             PlayerPrefs.SetInt("Item_" + i + "_Num", num);
@@ -291,7 +291,7 @@ public static class GameData
         }
         // The first world stays unlocked whatever was saved, as levels 1 and 55 do.
         setSceneAble(true, 0);
-        for (int i = 0, end = PLAYER_ITEM_NUM; i < end; i++)
+        for (int i = 0; i < PLAYER_ITEM_NUM; i++)
         {
             int num = PlayerPrefs.GetInt("Item_" + i + "_Num");
             player_Item.setPlayerItemNum((ITEM_NAME)i, num);

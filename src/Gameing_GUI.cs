@@ -36,7 +36,7 @@ public class Gameing_GUI : MonoBehaviour {
 	void Start () {
 		GameData.setIsPause(false);
 		
-		ScreenZoom zoom=(ScreenZoom)GetComponent<ScreenZoom>();
+		ScreenZoom zoom=GetComponent<ScreenZoom>();
 		if(zoom!=null)
 		{
 			zoom.getBasicWorldData();

@@ -20,14 +20,14 @@ public class IceNailChange : MonoBehaviour {
 		if(transform.rotation.eulerAngles==changeItem.transform.rotation.eulerAngles)
 		{
 			Debug.Log ("-----------old = " +transform.rotation.eulerAngles);
-			GameObject item=(GameObject)Instantiate(changeItem,pos,changeItem.transform.rotation);
+			Instantiate(changeItem,pos,changeItem.transform.rotation);
 
 
 		}
 		else
 		{
 			Debug.Log ("old = " +transform.rotation.eulerAngles+ " /// "+changeItem.transform.rotation.eulerAngles);
-			GameObject item1=(GameObject)Instantiate(changeItem,pos,rotate);
+			Instantiate(changeItem,pos,rotate);
 
 		}
 

@@ -28,7 +28,7 @@ public class IphoneSelectScreen : MonoBehaviour {
 	public GameObject selectObj;
 	public Vector3 SelectObjOffset = new Vector3(0f, 0f, 0f);
 	public Vector3 SelectObjScale = new Vector3(0.2f, 0.2f, 0.2f);
-	public Vector2 SelectObjDistance = (Vector2)new Vector3(0.3f, 0f, 0f);
+	public Vector2 SelectObjDistance = new Vector2(0.3f, 0f);
 
 	Ray selectRay = new Ray(new Vector3(0f, 0f, 0f), new Vector3(0f, 0f, 1f));
 
@@ -61,7 +61,7 @@ public class IphoneSelectScreen : MonoBehaviour {
 		
 		// Shifts the whole group back by currentSelectIndex steps so that item lands on
 		// TargetPoint, e.g. index 2 with distance (3,0) moves everything by (-6,0).
-		moveGroup_Start((float)(-currentSelectIndex) * GameObjectDistance);
+		moveGroup_Start(-currentSelectIndex * GameObjectDistance);
 		MouseDownPosition = new Vector3[selectGameObject.Length];
 
 		selectObjArray = new GameObject[selectGameObject.Length];

@@ -122,7 +122,7 @@ public class Item : MonoBehaviour {
 				}
 			}
 			Freeze(false);
-			GameObject item1 = Instantiate (FreezeBreakEffect, new Vector3 (transform.position.x, transform.position.y, transform.position.z - 2), Quaternion.identity) as GameObject;
+			Instantiate (FreezeBreakEffect, new Vector3 (transform.position.x, transform.position.y, transform.position.z - 2), Quaternion.identity);
 		}
 	}
 

@@ -76,11 +76,11 @@ public class SoundManager : MonoBehaviour
 		}
 	
         // Finds by object name, so only one object with that name is removed when several exist.
-        GameObject soundObj = (GameObject)GameObject.Find(soundName);
+        GameObject soundObj = GameObject.Find(soundName);
         Destroy(soundObj);
     }
     public static bool isSoundPlaying(string soundName){
-        GameObject soundObj = (GameObject)GameObject.Find(soundName);
+        GameObject soundObj = GameObject.Find(soundName);
         if(soundObj != null){
             return true;
         }
