@@ -67,8 +67,7 @@ public class BladeEffect : MonoBehaviour {
             BladePowTime -= Time.deltaTime;
             if (BladePowTime < 0)
             {
-                // Clamped at zero so that the check at line 78 stops running after the power has
-                // ended.
+                // Clamped at zero so that the check above stops running after the power has ended.
                 BladePowTime = 0;
                 // Only the dao power ends here; a light power taken meanwhile keeps its breaks.
                 if (BladePow == BladeProperty.BLADE_DAO)

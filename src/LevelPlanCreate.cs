@@ -20,7 +20,7 @@ public class LevelPlanCreate : MonoBehaviour {
 		int StartNum = (Scene - 1) * 18 + (Page - 1) * 6;
 		int w = 0;
 		int h = 0; 
-		// Plan_W_Num and Play_H_Num are not read; the grid is always 3 by 6.
+		// Plan_W_Num and Play_H_Num are not read; the grid is always 6 tiles, 3 to a row.
 		for (int i = 0; i < 6; i++) {
 			float w_P = w * dis.x;
 			float h_P = -h * dis.y;
