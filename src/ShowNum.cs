@@ -71,7 +71,7 @@ public class ShowNum : MonoBehaviour {
 	/// </summary>
 	void clearAllNumChild(){
 		int count=transform.GetChildCount();
-		Debug.Log("count1 = "+count);
+		Debug.Log("count = "+count);
 		int i=0;
 		for(i=0;i<count;i++){
 			Transform child=transform.GetChild(i);
